@@ -1,0 +1,30 @@
+using UnityEngine;
+using Boo.Lang;
+
+/// <summary>
+/// Stops this body colliding with the first "enemy" found and with "Player"; other enemies still
+/// collide.
+/// </summary>
+[System.Serializable]
+public class ignoreCollision : MonoBehaviour {
+
+	public ignoreCollision() {
+	}
+
+	public virtual void Start()
+	{
+		// If no object is tagged "enemy" at start, the Player collision is not ignored either.
+		if (rigidbody && GameObject.FindGameObjectWithTag("enemy")) {
+			UnityEngine.Physics.IgnoreCollision(((UnityEngine.Component)(rigidbody)).collider, GameObject.FindGameObjectWithTag("enemy").gameObject.collider);
+			UnityEngine.Physics.IgnoreCollision(((UnityEngine.Component)(rigidbody)).collider, GameObject.Find("Player").gameObject.collider);
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}
