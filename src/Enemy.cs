@@ -104,7 +104,7 @@ public class Enemy : MonoBehaviour {
 
 	public virtual void OnCollisionEnter(UnityEngine.Collision theCollision)
 	{
-		if (theCollision.gameObject.tag == "Player") {
+		if (theCollision.gameObject.tag == "Player" && state == 0) {
 			state = 1;
 			cooldownHit = 0;
 		}

@@ -21,7 +21,7 @@ public class Spawner : MonoBehaviour {
 
 	/// <summary>
 	/// Spawns while fewer than 20 objects are tagged "enemy"; the interval in frames shrinks by one
-	/// per kill.
+	/// per kill, down to 10.
 	/// </summary>
 	public virtual void Update()
 	{
@@ -30,8 +30,8 @@ public class Spawner : MonoBehaviour {
 		timeSpawn++;
 		if (enemys.Length < 20) {
 			int timeShould = (timeSpawnMax - ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Kill);
-			// Once kills reach timeSpawnMax, the interval stays at 10 frames.
-			if (timeShould <= 0) {
+			// The interval never drops below 10 frames.
+			if (timeShould < 10) {
 				timeShould = 10;
 			}
 			if (timeSpawn >= timeShould) {
