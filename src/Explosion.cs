@@ -26,7 +26,7 @@ public class Explosion : MonoBehaviour {
 			}
 			// Colliders without a rigidbody are skipped because there is no body to push.
 			if (hitColliders[i].rigidbody) {
-				((UnityEngine.Collider)hitColliders[i]).rigidbody.AddExplosionForce(Force, pos, Radius);
+				hitColliders[i].rigidbody.AddExplosionForce(Force, pos, Radius);
 			}
 		}
 	}

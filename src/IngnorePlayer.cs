@@ -12,7 +12,7 @@ public class IngnorePlayer : MonoBehaviour {
 	/// </summary>
 	public virtual void Start()
 	{
-		UnityEngine.Physics.IgnoreCollision(GameObject.Find("Player").gameObject.collider, ((UnityEngine.Component)(this)).collider);
+		UnityEngine.Physics.IgnoreCollision(GameObject.Find("Player").collider, collider);
 	}
 
 	public virtual void Update()

@@ -30,11 +30,11 @@ public class UImanager : MonoBehaviour {
 	{
 		// Needs a GunManager on a child of "Player" every frame.
 		GunManager tempalgun = (GunManager)GameObject.Find("Player").GetComponentInChildren(typeof(GunManager));
-		((UnityEngine.GUIText)GameObject.Find("ammotext").guiText).text = tempalgun.Ammo.ToString();
-		((UnityEngine.GUIText)GameObject.Find("ammotextpack").guiText).text = tempalgun.AmmoPack.ToString();
+		GameObject.Find("ammotext").guiText.text = tempalgun.Ammo.ToString();
+		GameObject.Find("ammotextpack").guiText.text = tempalgun.AmmoPack.ToString();
 		if (GameObject.Find("VarRoad")) {
-			((UnityEngine.GUIText)GameObject.Find("scoretext").guiText).text = ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Kill.ToString();
-			((UnityEngine.GUIText)GameObject.Find("moneytext").guiText).text = "$" + ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Money.ToString();
+			GameObject.Find("scoretext").guiText.text = ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Kill.ToString();
+			GameObject.Find("moneytext").guiText.text = "$" + ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Money.ToString();
 		}
 	}
 

@@ -15,15 +15,15 @@ public class attackblocker : MonoBehaviour {
 	/// </summary>
 	public virtual void OnTriggerStay(UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Collider)other).tag == "blocker") {
+		if (other.tag == "blocker") {
 			if (cooldown <= 0) {
-				((blocker)((UnityEngine.Collider)other).GetComponent(typeof(blocker))).Damage(30);
+				((blocker)other.GetComponent(typeof(blocker))).Damage(30);
 				cooldown = 50;
 			} else {
 				cooldown--;
 			}
 		}
-		if (((UnityEngine.Collider)other).tag == "Player") {
+		if (other.tag == "Player") {
 			if (cooldown <= 0) {
 				((hittodead)GameObject.Find("dead").GetComponent(typeof(hittodead))).Hit();
 				// Turns the camera toward a point 3 units above the attacker.

@@ -15,8 +15,8 @@ public class ignoreCollision : MonoBehaviour {
 	{
 		// If no object is tagged "enemy" at start, the Player collision is not ignored either.
 		if (rigidbody && GameObject.FindGameObjectWithTag("enemy")) {
-			UnityEngine.Physics.IgnoreCollision(((UnityEngine.Component)(rigidbody)).collider, GameObject.FindGameObjectWithTag("enemy").gameObject.collider);
-			UnityEngine.Physics.IgnoreCollision(((UnityEngine.Component)(rigidbody)).collider, GameObject.Find("Player").gameObject.collider);
+			UnityEngine.Physics.IgnoreCollision(rigidbody.collider, GameObject.FindGameObjectWithTag("enemy").collider);
+			UnityEngine.Physics.IgnoreCollision(rigidbody.collider, GameObject.Find("Player").collider);
 		}
 	}
 

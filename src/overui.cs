@@ -24,7 +24,7 @@ public class overui : MonoBehaviour {
 		UnityEngine.Screen.lockCursor = false;
 		// The kill count is read from VarRoad, which must persist across the scene load.
 		if (GameObject.Find("VarRoad")) {
-			((UnityEngine.GUIText)GameObject.Find("score").guiText).text = GameObject.Find("VarRoad").GetComponent<VarPackage>().Kill.ToString();
+			GameObject.Find("score").guiText.text = GameObject.Find("VarRoad").GetComponent<VarPackage>().Kill.ToString();
 		}
 	}
 

@@ -21,24 +21,24 @@ public class popupcheck : MonoBehaviour {
 
 	public virtual void OnTriggerStay(UnityEngine.Collider other)
 	{
-		if (((UnityEngine.Collider)other).tag == "blocker") {
+		if (other.tag == "blocker") {
 			// "Hold E to repair" is shown only while the blocker is below HPMax; at full HP the
 			// text is cleared.
-			if (((blocker)((UnityEngine.Collider)other).GetComponent(typeof(blocker))).HP < ((blocker)((UnityEngine.Collider)other).GetComponent(typeof(blocker))).HPMax) {
-				((UnityEngine.GUIText)GameObject.Find("popuptext").guiText).text = "Hold E to repair \n" + ((blocker)((UnityEngine.Collider)other).GetComponent(typeof(blocker))).percen + "%";
+			if (((blocker)other.GetComponent(typeof(blocker))).HP < ((blocker)other.GetComponent(typeof(blocker))).HPMax) {
+				GameObject.Find("popuptext").guiText.text = "Hold E to repair \n" + ((blocker)other.GetComponent(typeof(blocker))).percen + "%";
 			} else {
-				((UnityEngine.GUIText)GameObject.Find("popuptext").guiText).text = string.Empty;
+				GameObject.Find("popuptext").guiText.text = string.Empty;
 			}
 		}
-		if (((UnityEngine.Collider)other).tag == "weapon") {
-			int gi = ((pickupweapon)((UnityEngine.Collider)other).GetComponent(typeof(pickupweapon))).GunIndex;
+		if (other.tag == "weapon") {
+			int gi = ((pickupweapon)other.GetComponent(typeof(pickupweapon))).GunIndex;
 			int priceBuy = ((guncontrol)((GunManager)GameObject.Find("GunManager").GetComponent(typeof(GunManager))).TheGun[gi].GetComponent(typeof(guncontrol))).PriceBuy;
 			int priceAmmo = ((guncontrol)((GunManager)GameObject.Find("GunManager").GetComponent(typeof(GunManager))).TheGun[gi].GetComponent(typeof(guncontrol))).PriceAmmo;
 			// If the gun is owned, ammo is offered; otherwise the gun price is shown.
-			if ((bool)((guncontrol)((GunManager)GameObject.Find("GunManager").GetComponent(typeof(GunManager))).TheGun[gi].GetComponent(typeof(guncontrol))).Have) {
-				((UnityEngine.GUIText)GameObject.Find("popuptext").guiText).text = "Press G Buy Ammo $" + priceAmmo + "\n Press E grab";
+			if (((guncontrol)((GunManager)GameObject.Find("GunManager").GetComponent(typeof(GunManager))).TheGun[gi].GetComponent(typeof(guncontrol))).Have) {
+				GameObject.Find("popuptext").guiText.text = "Press G Buy Ammo $" + priceAmmo + "\n Press E grab";
 			} else {
-				((UnityEngine.GUIText)GameObject.Find("popuptext").guiText).text = "Press G Buy $" + priceBuy;
+				GameObject.Find("popuptext").guiText.text = "Press G Buy $" + priceBuy;
 			}
 		}
 	}
@@ -48,7 +48,7 @@ public class popupcheck : MonoBehaviour {
 	/// </summary>
 	public virtual void OnTriggerExit(UnityEngine.Collider collision)
 	{
-		((UnityEngine.GUIText)GameObject.Find("popuptext").guiText).text = string.Empty;
+		GameObject.Find("popuptext").guiText.text = string.Empty;
 	}
 
 	public virtual void Main()

@@ -74,7 +74,6 @@ namespace UnityEngine
 		}
 
 		internal override bool gone => destroyed;
-		public GameObject gameObject => this;
 		public Transform transform => (Transform)components[0];
 		public Collider collider => GetComponent<Collider>();
 		public GUIText guiText => GetComponent<GUIText>();
