@@ -18,8 +18,7 @@ public class Explosion : MonoBehaviour {
 	{
 		UnityEngine.Vector3 pos = transform.position;
 		UnityEngine.Collider[] hitColliders = UnityEngine.Physics.OverlapSphere(pos, Radius);
-		int i = 0;
-		for (int l = hitColliders.Length; i < l; i++) {
+		for (int i = 0; i < hitColliders.Length; i++) {
 			if (((hitColliders[i] == null)))
 			{
 				continue;

@@ -18,14 +18,12 @@ public class FadeIn : MonoBehaviour {
 	public virtual void Start()
 	{
 		if (Fade == 1) {
-			int a = 0;
 			Color c = this.guiTexture.color;
-			c.a = (float)a;
+			c.a = 0;
 			this.guiTexture.color = c;
 		} else {
-			int b = 1;
 			Color d = this.guiTexture.color;
-			d.a = (float)b;
+			d.a = 1;
 			this.guiTexture.color = d;
 		}
 	}
@@ -48,9 +46,8 @@ public class FadeIn : MonoBehaviour {
 			}
 			// Alpha is clamped to 1 because the step can overshoot it.
 			if (this.guiTexture.color.a > 1) {
-				int g = 1;
 				Color h = this.guiTexture.color;
-				h.a = (float)g;
+				h.a = 1;
 				this.guiTexture.color = h;
 			}
 		}

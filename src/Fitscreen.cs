@@ -16,14 +16,10 @@ public class Fitscreen : MonoBehaviour {
 	/// </summary>
 	public virtual void Update()
 	{
-		int TargetWidth = UnityEngine.Screen.width;
 		Rect sc = this.guiTexture.pixelInset;
-		sc.width = TargetWidth;
+		sc.width = UnityEngine.Screen.width;
+		sc.height = UnityEngine.Screen.height;
 		this.guiTexture.pixelInset = sc;
-		int TargetHeight = UnityEngine.Screen.height;
-		Rect fc = this.guiTexture.pixelInset;
-		fc.height = TargetHeight;
-		this.guiTexture.pixelInset = fc;
 	}
 
 	public virtual void Main()

@@ -25,8 +25,7 @@ public class Spawner : MonoBehaviour {
 	/// </summary>
 	public virtual void Update()
 	{
-		GameObject[] enemys = null;
-		enemys = GameObject.FindGameObjectsWithTag("enemy");
+		GameObject[] enemys = GameObject.FindGameObjectsWithTag("enemy");
 		timeSpawn++;
 		if (enemys.Length < 20) {
 			int timeShould = (timeSpawnMax - ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Kill);
@@ -37,7 +36,7 @@ public class Spawner : MonoBehaviour {
 			if (timeSpawn >= timeShould) {
 				// The integer Range overload excludes its max, so offsets run from -radiun to
 				// radiun-1.
-				UnityEngine.Transform objSpawn = (UnityEngine.Transform)UnityEngine.Object.Instantiate(Objectman, transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-radiun, radiun), 0, UnityEngine.Random.Range(-radiun, radiun)), UnityEngine.Quaternion.identity);
+				UnityEngine.Object.Instantiate(Objectman, transform.position + new UnityEngine.Vector3(UnityEngine.Random.Range(-radiun, radiun), 0, UnityEngine.Random.Range(-radiun, radiun)), UnityEngine.Quaternion.identity);
 				timeSpawn = 0;
 			}
 		}

@@ -19,9 +19,8 @@ public class hittodead : MonoBehaviour {
 
 	public virtual void Start()
 	{
-		int a = 0;
 		Color c = this.guiTexture.color;
-		c.a = (float)a;
+		c.a = 0;
 		this.guiTexture.color = c;
 	}
 
@@ -42,9 +41,8 @@ public class hittodead : MonoBehaviour {
 	public virtual void Update()
 	{
 		if (Hited) {
-			int b = 1;
 			Color c = this.guiTexture.color;
-			c.a = (float)b;
+			c.a = 1;
 			this.guiTexture.color = c;
 			cooldown++;
 			if (cooldown >= 200) {
