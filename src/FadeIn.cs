@@ -18,13 +18,13 @@ public class FadeIn : MonoBehaviour {
 	public virtual void Start()
 	{
 		if (Fade == 1) {
-			Color c = this.guiTexture.color;
-			c.a = 0;
-			this.guiTexture.color = c;
+			Color color = this.guiTexture.color;
+			color.a = 0;
+			this.guiTexture.color = color;
 		} else {
-			Color d = this.guiTexture.color;
-			d.a = 1;
-			this.guiTexture.color = d;
+			Color color = this.guiTexture.color;
+			color.a = 1;
+			this.guiTexture.color = color;
 		}
 	}
 
@@ -32,23 +32,23 @@ public class FadeIn : MonoBehaviour {
 	{
 		if (Fade == 0) {
 			if (this.guiTexture.color.a > 0) {
-				Color e = this.guiTexture.color;
+				Color color = this.guiTexture.color;
 				// Alpha can undershoot to a small negative value, since only the fade-in path
 				// clamps.
-				e.a = this.guiTexture.color.a - fadespeed;
-				this.guiTexture.color = e;
+				color.a = this.guiTexture.color.a - fadespeed;
+				this.guiTexture.color = color;
 			}
 		} else {
 			if (this.guiTexture.color.a < 1) {
-				Color f = this.guiTexture.color;
-				f.a = this.guiTexture.color.a + fadespeed;
-				this.guiTexture.color = f;
+				Color color = this.guiTexture.color;
+				color.a = this.guiTexture.color.a + fadespeed;
+				this.guiTexture.color = color;
 			}
 			// Alpha is clamped to 1 because the step can overshoot it.
 			if (this.guiTexture.color.a > 1) {
-				Color h = this.guiTexture.color;
-				h.a = 1;
-				this.guiTexture.color = h;
+				Color color = this.guiTexture.color;
+				color.a = 1;
+				this.guiTexture.color = color;
 			}
 		}
 	}

@@ -16,10 +16,10 @@ public class Fitscreen : MonoBehaviour {
 	/// </summary>
 	public virtual void Update()
 	{
-		Rect sc = this.guiTexture.pixelInset;
-		sc.width = UnityEngine.Screen.width;
-		sc.height = UnityEngine.Screen.height;
-		this.guiTexture.pixelInset = sc;
+		Rect inset = this.guiTexture.pixelInset;
+		inset.width = UnityEngine.Screen.width;
+		inset.height = UnityEngine.Screen.height;
+		this.guiTexture.pixelInset = inset;
 	}
 
 	public virtual void Main()

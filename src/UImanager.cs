@@ -29,9 +29,9 @@ public class UImanager : MonoBehaviour {
 	public virtual void Update()
 	{
 		// Needs a GunManager on a child of "Player" every frame.
-		GunManager tempalgun = (GunManager)GameObject.Find("Player").GetComponentInChildren(typeof(GunManager));
-		GameObject.Find("ammotext").guiText.text = tempalgun.Ammo.ToString();
-		GameObject.Find("ammotextpack").guiText.text = tempalgun.AmmoPack.ToString();
+		GunManager gunManager = (GunManager)GameObject.Find("Player").GetComponentInChildren(typeof(GunManager));
+		GameObject.Find("ammotext").guiText.text = gunManager.Ammo.ToString();
+		GameObject.Find("ammotextpack").guiText.text = gunManager.AmmoPack.ToString();
 		if (GameObject.Find("VarRoad")) {
 			GameObject.Find("scoretext").guiText.text = ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Kill.ToString();
 			GameObject.Find("moneytext").guiText.text = "$" + ((VarPackage)GameObject.Find("VarRoad").GetComponent(typeof(VarPackage))).Money.ToString();

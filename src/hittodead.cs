@@ -19,9 +19,9 @@ public class hittodead : MonoBehaviour {
 
 	public virtual void Start()
 	{
-		Color c = this.guiTexture.color;
-		c.a = 0;
-		this.guiTexture.color = c;
+		Color color = this.guiTexture.color;
+		color.a = 0;
+		this.guiTexture.color = color;
 	}
 
 	public virtual void Hit()
@@ -41,9 +41,9 @@ public class hittodead : MonoBehaviour {
 	public virtual void Update()
 	{
 		if (Hited) {
-			Color c = this.guiTexture.color;
-			c.a = 1;
-			this.guiTexture.color = c;
+			Color color = this.guiTexture.color;
+			color.a = 1;
+			this.guiTexture.color = color;
 			cooldown++;
 			if (cooldown >= 200) {
 				if (GameObject.Find("black")) {
