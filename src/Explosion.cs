@@ -19,7 +19,7 @@ public class Explosion : MonoBehaviour {
 		UnityEngine.Vector3 pos = transform.position;
 		UnityEngine.Collider[] hitColliders = UnityEngine.Physics.OverlapSphere(pos, Radius);
 		for (int i = 0; i < hitColliders.Length; i++) {
-			if (((hitColliders[i] == null)))
+			if (hitColliders[i] == null)
 			{
 				continue;
 			}
